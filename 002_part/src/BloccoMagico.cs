@@ -1,0 +1,42 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BloccoMagico : MonoBehaviour {
+	public float ratio;
+	public float distanza;
+	public GameObject razzo;
+
+	public bool appari;
+	public bool scompari;
+	
+	public virtual void Start () {		
+		razzo=GameObject.Find("Razzo");
+		// Disappearing blocks never collide.
+		if(scompari)gameObject.collider.enabled=false;
+		
+	} //1
+	public virtual void Update () {
+		distanza=Mathf.Abs(transform.position.x-razzo.transform.position.x);
+		
+		Color c;
+		
+		// Alpha follows the horizontal distance to the rocket, so ratio must be non-zero. With
+		// ratio 10 and distance 4, appari gives 0.6 and scompari gives 0.4.
+		if(appari){
+			float i;
+			i=1-distanza/ratio;
+			c=gameObject.renderer.material.color;
+			c.a=i;
+			gameObject.renderer.material.color=c;
+		}		
+		if(scompari){
+			float i;
+			i=distanza/ratio;
+			c=gameObject.renderer.material.color;
+			c.a=i;
+			gameObject.renderer.material.color=c;
+		}
+		
+		
+	} //2
+} //3

@@ -1,0 +1,49 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class Cannone : MonoBehaviour {
+	public GameObject[] munizioni;
+	public float potenza;
+	public float timer;
+	public float ricarica;
+	public float damping;
+	public int i;
+	public bool fermo;
+	public Razzo razzo;
+	public virtual void Start () {
+		
+		razzo=(Razzo) GameObject.Find("Razzo").GetComponent(typeof(Razzo));
+		
+		// A zero timer in the inspector makes the first shot wait a full ricarica.
+		if(timer==0)
+			timer=ricarica;
+	} //1
+	public virtual void Update () {
+		
+		timer -= Time.deltaTime;
+		
+		if(timer <= 0) {
+			StartCoroutine(Spara());
+		}
+		
+		Vector3 l;
+		// Aims three units ahead of the rocket, at the cannon's own depth.
+		l=new Vector3(razzo.gameObject.transform.position.x+3, razzo.gameObject.transform.position.y, transform.position.z);
+		transform.LookAt(l);		
+	} //2
+	
+	public virtual IEnumerator Spara() {
+		fermo=true;
+		munizioni[i].SetActive(true);
+		// Zeroing the velocity first keeps leftover motion out of the new shot.
+		munizioni[i].rigidbody.velocity=new Vector3(0,0,0);
+		munizioni[i].transform.position=new Vector3(transform.position.x,transform.position.y,-0.4f);
+		munizioni[i].rigidbody.AddForce(transform.forward*potenza,ForceMode.VelocityChange);
+		// Resetting before the yield stops the next Update from firing again.
+		timer = ricarica;
+		yield return new WaitForSeconds(0.25f);
+		fermo=false;
+		
+	} //3
+} //4

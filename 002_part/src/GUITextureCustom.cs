@@ -1,0 +1,182 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GUITextureCustom : MonoBehaviour {
+	public GUITexture gui;
+	public float x;
+	public float y;
+	public float width;
+	public float height;
+	public bool attivo;
+	public bool schiacciabile;
+	public string tipoPulsante;
+	public string livello;
+	
+	public bool cascata;
+	public float velCascata;
+	public float maxCascata;
+	public float delayCascata;
+	
+	public bool movente;
+	public float moventeDX;
+	public float moventeSX;
+	public float moventeVelocita;
+	public bool direzione;
+	
+	public bool scomparsa;
+	
+	public ControllerLivello controllerLivello;
+	
+	public Controller controller;
+	
+	public bool android;
+	
+	/// <summary>
+	/// x and y give the centre as screen fractions, and width and height are fractions of the
+	/// screen. With x 0.5 and width 0.2 on a 1000-pixel screen, the inset has x 400 and width 200.
+	/// </summary>
+	public virtual void Start () {
+		bool z=true;
+		float i;
+		i=x*Screen.width-width*Screen.width/2;
+		Rect r=gui.pixelInset;
+		r.x=i;
+		gui.pixelInset=r;
+		float j;
+		j=y*Screen.height-height*Screen.height/2;
+		Rect s=gui.pixelInset;
+		s.y=j;
+		gui.pixelInset=s;
+		float k;
+		k=width*Screen.width;
+		Rect t=gui.pixelInset;
+		t.width=k;
+		gui.pixelInset=t;
+		float l;
+		l=height*Screen.height;
+		Rect u=gui.pixelInset;
+		u.height=l;
+		gui.pixelInset=u;
+
+		if(Application.platform==RuntimePlatform.Android)
+			android=true;
+
+		// Arrow buttons exist only on Android.
+		if(!android)
+			if(tipoPulsante=="FrecciaDx" || tipoPulsante=="FrecciaSx" || tipoPulsante=="FrecciaSu")
+				gameObject.SetActive(false);
+		if(tipoPulsante=="Pausa")
+			controllerLivello=(ControllerLivello) GameObject.Find("111_CONTROLLERLIVELLO").GetComponent(typeof(ControllerLivello));
+		
+		if(tipoPulsante=="Muto"){
+			controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));
+			// The icon shows the opposite state: MutoNon while muted.
+			if(controller.muto==z)
+				gui.texture=(Texture)Resources.Load("MutoNon");
+			else
+				gui.texture=(Texture)Resources.Load("Muto");}
+		
+		if(tipoPulsante=="Controlli"){
+			if(!android)
+				gameObject.SetActive(false);
+			controller=(Controller) GameObject.Find("111_CONTROLLER").GetComponent(typeof(Controller));}
+		
+		
+	} //1
+	public virtual void Update () {
+		bool z=true;
+		// Nothing else runs until delayCascata has counted down to zero.
+		if(delayCascata<=0){
+		int i=1;
+		Touch touch;
+		// Cascading buttons slide right to maxCascata and ignore input until they arrive.
+		if(cascata){
+			if(transform.position.x<maxCascata){
+				float j;
+				j=transform.position.x+velCascata*Time.deltaTime;
+				Vector3 k=transform.position;
+				k.x=j;
+				transform.position=k;
+				attivo=false;}
+		}
+		
+		if(cascata)
+			if(transform.position.x>=maxCascata)
+				attivo=true;	
+		
+		// Hidden while the camera is at x 24 or beyond.
+		if(scomparsa)
+			if(Camera.main.transform.position.x>=24)
+				((GUITexture) gameObject.GetComponent(typeof(GUITexture))).enabled=false;
+			else
+				((GUITexture) gameObject.GetComponent(typeof(GUITexture))).enabled=true;	
+		
+		
+		// Bounces x between moventeSX and moventeDX.
+		if(movente){
+			if(x>moventeSX && direzione)
+				x-=Time.deltaTime*moventeVelocita;
+			if(x<moventeDX && !direzione)
+				x+=Time.deltaTime*moventeVelocita;
+			if(x>=moventeDX)
+				direzione=true;
+			if(x<=moventeSX)
+				direzione=false;
+		}
+	
+		if(android)
+			for(i=0;i<Input.touchCount;i++){
+				touch=Input.GetTouch(i);
+				// A touch acts only when it is released inside an active button.
+				if(Input.touchCount>0 && attivo && gui.HitTest(touch.position) && touch.phase==TouchPhase.Ended){
+					switch(tipoPulsante){
+					case "Livello":
+						Application.LoadLevel(livello);
+						break;
+					case "Muto":
+						if(controller.muto==z){
+							controller.muto=false;
+							(GameObject.Find("111_Controller")).SendMessage("Muto");
+							(GameObject.Find("111_Controller")).SendMessage("Salva");
+							gui.texture=(Texture)Resources.Load("Muto");}
+						else{
+							controller.muto=true;
+							(GameObject.Find("111_Controller")).SendMessage("Muto");
+							(GameObject.Find("111_Controller")).SendMessage("Salva");
+							gui.texture=(Texture)Resources.Load("MutoNon");}
+						break;
+					case "Esci":
+						// Restores normal time speed before quitting.
+						Time.timeScale=1;
+						Application.Quit();
+						break;}
+				}
+			}
+		
+		
+		if(!android && gui.HitTest(Input.mousePosition) && schiacciabile && attivo && Input.GetMouseButtonDown(0)){
+			switch(tipoPulsante){
+			case "Livello":
+				Application.LoadLevel(livello);
+				break;
+			case "Muto":
+				if(controller.muto==z){
+					(GameObject.Find("111_Controller")).SendMessage("Muto");
+					(GameObject.Find("111_Controller")).SendMessage("Salva");
+					gui.texture=(Texture)Resources.Load("Muto");}
+				else{
+					(GameObject.Find("111_Controller")).SendMessage("Muto");
+					(GameObject.Find("111_Controller")).SendMessage("Salva");
+					gui.texture=(Texture)Resources.Load("MutoNon");}
+				break;
+			case "Esci":
+				Time.timeScale=1;
+				Application.Quit();
+				break;}
+		}
+	}
+	else
+		delayCascata-=Time.deltaTime;
+		
+	} //2
+} //3

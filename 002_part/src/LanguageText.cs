@@ -1,0 +1,18 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LanguageText : MonoBehaviour {
+	public string inglese;
+	public string italiano;
+	public int resize;
+	public virtual void Start () {
+		
+		// Only an exact "Italian" system language picks italiano, where resize 0 keeps the font
+		// size. Every other language gets inglese.
+		if(Application.systemLanguage.ToString()=="Italian"){
+			((TextMesh)gameObject.GetComponent(typeof(TextMesh))).text=italiano;
+			if(resize!=0)((TextMesh)gameObject.GetComponent(typeof(TextMesh))).fontSize=resize;
+		}else
+			((TextMesh)gameObject.GetComponent(typeof(TextMesh))).text=inglese;
+	} //1
+} //3
