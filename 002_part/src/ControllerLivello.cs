@@ -351,6 +351,23 @@ public class ControllerLivello : MonoBehaviour {
 		
 	} //15
 	
+	/// <summary>
+	/// Toggles between paused (time and sound stopped) and running; the buttons that leave a scene
+	/// undo the pause.
+	/// </summary>
+	public virtual void Pausa() {
+		
+		if(Time.timeScale==0){
+			Time.timeScale=1;
+			AudioListener.pause=false;
+		}
+		else{
+			Time.timeScale=0;
+			AudioListener.pause=true;
+		}
+		
+	}
+	
 	public virtual void Suono(AudioClip suono) {
 		
 		audio.clip=suono;

@@ -66,7 +66,7 @@ public class GUITextureCustom : MonoBehaviour {
 			if(tipoPulsante=="FrecciaDx" || tipoPulsante=="FrecciaSx" || tipoPulsante=="FrecciaSu")
 				gameObject.SetActive(false);
 		if(tipoPulsante=="Pausa")
-			controllerLivello=(ControllerLivello) GameObject.Find("111_CONTROLLERLIVELLO").GetComponent(typeof(ControllerLivello));
+			controllerLivello=(ControllerLivello) GameObject.Find("111_ControllerLivello").GetComponent(typeof(ControllerLivello));
 		
 		if(tipoPulsante=="Muto"){
 			controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));
@@ -79,7 +79,7 @@ public class GUITextureCustom : MonoBehaviour {
 		if(tipoPulsante=="Controlli"){
 			if(!android)
 				gameObject.SetActive(false);
-			controller=(Controller) GameObject.Find("111_CONTROLLER").GetComponent(typeof(Controller));}
+			controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));}
 		
 		
 	} //1

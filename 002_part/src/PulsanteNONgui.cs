@@ -199,10 +199,11 @@ Application.Quit();
 }
 }
 
-// The pause check does not test the hit name, so any tap that ends on any collider toggles pause.
+if(hit.collider.name == gameObject.name){
 if(spausa){
-GameObject.Find("111_CONTROLLERLIVELLO").SendMessage("Pausa");
+GameObject.Find("111_ControllerLivello").SendMessage("Pausa");
 sopra = false;
+}
 }
 // Clears the drag flag after a handled release so the next tap counts.
 mosso = false;
@@ -219,6 +220,8 @@ public virtual void  OnMouseUp (){
 if(android == false){
 if(sopra){
 if(livello != string.Empty){
+AudioListener.pause = false;
+Time.timeScale = 1;
 Application.LoadLevel(livello);
 }
 
@@ -280,7 +283,7 @@ Application.LoadLevel("ShopIndietro");
 }
 
 if(spausa){
-GameObject.Find("111_CONTROLLERLIVELLO").SendMessage("Pausa");
+GameObject.Find("111_ControllerLivello").SendMessage("Pausa");
 sopra = false;
 }
 

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SubmitScore : MonoBehaviour {
+	
+	/// <summary>
+	/// Sends the player's name and last infinity score to the leaderboard on this object.
+	/// </summary>
+	public virtual void Submit() {
+		Controller controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));
+		((dreamloLeaderBoard) GetComponent(typeof(dreamloLeaderBoard))).AddScore(controller.nome, controller.lastScore);
+	} //1
+} //2
