@@ -16,8 +16,8 @@ public static class Scene
 		Engine.AddScene("MenuSpace", MenuCloud);
 		Engine.AddScene("Shop", () => Shop(false));
 		Engine.AddScene("ShopIndietro", () => Shop(true));
-		Engine.AddScene("Skip", () => Button("Skip", 500, 300).skipper = true);
-		Engine.AddScene("Sorry", () => { });
+		Engine.AddScene("Skip", () => { Camera(); Button("Skip", 500, 300).skipper = true; });
+		Engine.AddScene("Sorry", Camera);
 		Engine.AddScene("Infinity", () => Level(0, true));
 		Engine.AddScene("1", () => Level(1, false));
 		Engine.AddScene("2", () => Level(2, false));
