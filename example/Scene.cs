@@ -110,7 +110,7 @@ public static class Scene
 		return row;
 	}
 
-	static void Camera()
+	public static void Camera()
 	{
 		GameObject camera = Make("Main Camera");
 		camera.tag = "MainCamera";

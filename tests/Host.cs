@@ -47,9 +47,9 @@ static class Host
 	}
 
 	/// <summary>One frame with one finger on the screen.</summary>
-	public static void Tocca(Vector3 p, TouchPhase phase, float dx = 0)
+	public static void Tocca(Vector3 p, TouchPhase phase, float dx = 0, float dy = 0)
 	{
-		Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y), deltaPosition = new Vector2(dx, 0), phase = phase } };
+		Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y), deltaPosition = new Vector2(dx, dy), phase = phase } };
 		Engine.Frame();
 		Input.touches = new Touch[0];
 	}
