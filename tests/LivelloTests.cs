@@ -3,7 +3,7 @@ using Xunit;
 
 public class LivelloTests
 {
-	static ControllerLivello Livello(Controller c)
+	static ControllerLivello Livello()
 	{
 		Scene.Click("Livello1");
 		Engine.Frame();
@@ -14,7 +14,7 @@ public class LivelloTests
 	public void CountdownThenAFlightThatReachesTheFinishWinsWithStarAndTime()
 	{
 		Controller c = Host.Avvia("Eva");
-		ControllerLivello l = Livello(c);
+		ControllerLivello l = Livello();
 		Razzo r = l.player;
 		Scene.Run(100);
 		Assert.True(r.fermo);
@@ -37,7 +37,7 @@ public class LivelloTests
 	public void HittingTheFloorLosesALifeAndOffersTheKeyButton()
 	{
 		Controller c = Host.Avvia("Eva");
-		ControllerLivello l = Livello(c);
+		ControllerLivello l = Livello();
 		Scene.Fly(0, 1);
 		Assert.True(l.perso);
 		Assert.Equal(29, c.vite);
@@ -55,7 +55,7 @@ public class LivelloTests
 	public void PickupsAndTurnRules()
 	{
 		Controller c = Host.Avvia("Eva");
-		ControllerLivello l = Livello(c);
+		ControllerLivello l = Livello();
 		Razzo r = l.player;
 		Scene.Run(110);
 		Input.SetKey(KeyCode.Space, true);
@@ -118,7 +118,7 @@ public class LivelloTests
 	public void BestScoresShiftDownAndATieStaysOut()
 	{
 		Controller c = Host.Avvia("Eva");
-		ControllerLivello l = Livello(c);
+		ControllerLivello l = Livello();
 		c.bestScores = new[] { 50, 40, 30, 20, 10 };
 		l.punteggio = 60;
 		l.Punteggio();
@@ -134,7 +134,7 @@ public class LivelloTests
 	public void PauseButtonStopsAndResumesAndLeavingByAButtonResumes()
 	{
 		Controller c = Host.Avvia("Eva");
-		Livello(c);
+		Livello();
 		Scene.Click("Pausa");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(AudioListener.pause);
@@ -153,7 +153,7 @@ public class LivelloTests
 	{
 		Controller c = Host.Avvia("Eva");
 		Application.platform = RuntimePlatform.Android;
-		Livello(c);
+		Livello();
 		Host.Tocca(GameObject.Find("Pavimento").transform.position, TouchPhase.Ended);
 		Assert.Equal(1, Time.timeScale);
 		Host.Tocca(GameObject.Find("Pausa").transform.position, TouchPhase.Ended);
@@ -164,7 +164,7 @@ public class LivelloTests
 	public void KeyButtonSkipsWithAKeyOrSendsToTheShopAndBack()
 	{
 		Controller c = Host.Avvia("Eva");
-		Livello(c);
+		Livello();
 		Scene.Fly(0, 1);
 		Scene.Run(60);
 		Scene.Click("PulsanteChiave");
