@@ -84,7 +84,7 @@ public static class Engine
 			more = false;
 			foreach (MonoBehaviour s in Scripts().Where(s => !s.awoken).ToList())
 			{
-				if (s.awoken || !s.gameObject.activeInHierarchy) continue;
+				if (!s.gameObject.activeInHierarchy) continue;
 				s.awoken = more = true;
 				Call(s, "Awake", new object[0]);
 				Call(s, "Main", new object[0]);
@@ -95,7 +95,7 @@ public static class Engine
 			more = false;
 			foreach (MonoBehaviour s in Scripts().Where(s => s.awoken && !s.started).ToList())
 			{
-				if (s.started || !s.enabled || !s.gameObject.activeInHierarchy) continue;
+				if (!s.enabled || !s.gameObject.activeInHierarchy) continue;
 				s.started = more = true;
 				Call(s, "Start", new object[0]);
 			}
