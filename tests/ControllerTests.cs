@@ -15,6 +15,7 @@ public class ControllerTests
 		Assert.Equal(1, PlayerPrefs.GetInt("PrimaVolta"));
 		Assert.Equal(30, PlayerPrefs.GetInt("Vite"));
 		Assert.True(c.livelliNormale[0]);
+		Assert.All(new[] { "LivelliNormale", "LivelliStella", "LivelliTempo" }, k => Assert.Equal(91, PlayerPrefsX.GetBoolArray(k).Length));
 		Scene.Run(8);
 		Assert.Equal("MettiNome", Application.loadedLevelName);
 		Assert.Same(c, Host.Get<Controller>("111_Controller"));

@@ -242,9 +242,10 @@ public class Controller : MonoBehaviour
 
 	public void DaiCuori()
 	{
+		// This gift is capped at 30 and never lowers a higher count, say 45, bought with
+		// RicaricaCuori.
+		if (vite >= 30) return;
 		vite += 10;
-		// This gift is capped at 30, so when vite is already over 30, say 45, calling it lowers
-		// the count to 30.
 		if (vite > 30) vite = 30;
 	}
 
@@ -486,12 +487,15 @@ public class Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Resets progress to a new game and writes the defaults at once. Totals and best scores are
-	/// written from their current values, which are zero after a fresh Start.
+	/// Resets progress to a new game, totals and best scores included, and writes the defaults at once.
 	/// </summary>
 	public void CaricaInizio()
 	{
 		primaVolta = 1;
+		traguardi = 0;
+		stelle = 0;
+		cronometri = 0;
+		bestScores = new int[5];
 		livelliNormale[0] = true;
 		nome = string.Empty;
 		morti = 0;
@@ -512,6 +516,9 @@ public class Controller : MonoBehaviour
 		PlayerPrefs.SetInt("Cronometri", cronometri);
 		PlayerPrefs.SetInt("Morti", morti);
 		PlayerPrefsX.SetBool("Muto", muto);
+		PlayerPrefsX.SetBoolArray("LivelliNormale", livelliNormale);
+		PlayerPrefsX.SetBoolArray("LivelliTempo", livelliTempo);
+		PlayerPrefsX.SetBoolArray("LivelliStella", livelliStella);
 		PlayerPrefs.SetInt("PrimaVolta", primaVolta);
 		PlayerPrefs.SetInt("BestScores0", bestScores[0]);
 		PlayerPrefs.SetInt("BestScores1", bestScores[1]);
