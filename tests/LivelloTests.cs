@@ -78,6 +78,29 @@ public class LivelloTests
 	}
 
 	[Fact]
+	public void WithoutAControllerAWonLevelShowsItsMenuAndALostInfinityItsMenu()
+	{
+		Engine.Reset();
+		Scene.AddAll();
+		Application.LoadLevel("1");
+		Engine.Frame();
+		ControllerLivello l = Host.Get<ControllerLivello>("111_ControllerLivello");
+		Scene.Fly(5, 15);
+		Scene.Run(80);
+		Assert.True(l.vinto);
+		Assert.Equal(l.traguardoPos.position.x, l.traguardoTexture.transform.position.x);
+		Host.Apri("Infinity");
+		l = Host.Get<ControllerLivello>("111_ControllerLivello");
+		Scene.Run(110);
+		Vector3 p = l.player.transform.position;
+		Scene.Solid("Cuore", "Cuore", p.x, p.y, 1, 1);
+		Engine.Frame();
+		Scene.Solid("Asteroide", "Mortale", p.x, p.y, 1, 1);
+		Scene.Run(80);
+		Assert.Equal(l.scrittaPos.position.x, l.youLose.transform.position.x);
+	}
+
+	[Fact]
 	public void AndroidWithNoLivesSendsTheLevelToSorry()
 	{
 		Controller c = Host.Avvia("Eva");

@@ -62,6 +62,7 @@ public class ScenaTests
 		Scene.Run(5);
 		Assert.True(m.direzione);
 		Assert.InRange(m.x, 0.2f, 0.3f);
+		Assert.Equal(m.x * 1024 - 102.4f, m.gui.pixelInset.x, 3);
 		Scene.Run(5);
 		Assert.True(g.attivo);
 		Assert.True(h.gui.enabled);

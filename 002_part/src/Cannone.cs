@@ -40,6 +40,8 @@ public class Cannone : MonoBehaviour {
 		munizioni[i].rigidbody.velocity=new Vector3(0,0,0);
 		munizioni[i].transform.position=new Vector3(transform.position.x,transform.position.y,-0.4f);
 		munizioni[i].rigidbody.AddForce(transform.forward*potenza,ForceMode.VelocityChange);
+		// The next shot takes the next ammo object, in turn.
+		i=(i+1)%munizioni.Length;
 		// Resetting before the yield stops the next Update from firing again.
 		timer = ricarica;
 		yield return new WaitForSeconds(0.25f);

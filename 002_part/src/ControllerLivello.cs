@@ -223,8 +223,10 @@ public class ControllerLivello : MonoBehaviour {
 	
 	public virtual void MenuInfinity() {
 		
-		Punteggio();
-		controller.Salva();
+		if(controller)
+			Punteggio();
+		if(controller)
+			controller.Salva();
 		iTween.MoveTo(next,nextPos.position,0.8f);
 		iTween.MoveTo(score.gameObject,scorePos.position,0.3f);
 		iTween.MoveTo(ripeti, ripetiPos.position, 0.8f);
@@ -250,13 +252,13 @@ public class ControllerLivello : MonoBehaviour {
 		iTween.MoveTo(ripeti, ripetiPos.position, 0.8f);
 		iTween.MoveTo(esci, esciPos.position, 0.8f);
 		iTween.MoveTo(youWin, scrittaPos.position, 0.8f);
-		if(controller.livelliStella[livello]){
+		if(controller)if(controller.livelliStella[livello]){
 			yield return new WaitForSeconds(0.3f);
 			iTween.MoveTo(stellaTexture, stellaPos.position, 0.8f);
 		}
 		yield return new WaitForSeconds(0.3f);
 		iTween.MoveTo(traguardoTexture, traguardoPos.position, 0.8f);
-		if(controller.livelliTempo[livello]){
+		if(controller)if(controller.livelliTempo[livello]){
 			yield return new WaitForSeconds(0.3f);
 			iTween.MoveTo(cronoTexture, cronoPos.position, 0.8f);
 		}
@@ -315,8 +317,9 @@ public class ControllerLivello : MonoBehaviour {
 		audio.clip=suoni[3];
 		audio.Play();
 		cuore.SetActive(false);
-		controller.vite=controller.vite+1;
-		controller.SetVite();
+		if(controller){
+			controller.vite=controller.vite+1;
+			controller.SetVite();}
 		stellaFX.transform.position=cuore.transform.position;
 		stellaFX.SetActive(true);	
 		

@@ -112,7 +112,7 @@ public class GUITextureCustom : MonoBehaviour {
 				((GUITexture) gameObject.GetComponent(typeof(GUITexture))).enabled=true;	
 		
 		
-		// Bounces x between moventeSX and moventeDX.
+		// Bounces x between moventeSX and moventeDX and moves the inset with it.
 		if(movente){
 			if(x>moventeSX && direzione)
 				x-=Time.deltaTime*moventeVelocita;
@@ -122,6 +122,9 @@ public class GUITextureCustom : MonoBehaviour {
 				direzione=true;
 			if(x<=moventeSX)
 				direzione=false;
+			Rect r=gui.pixelInset;
+			r.x=x*Screen.width-width*Screen.width/2;
+			gui.pixelInset=r;
 		}
 	
 		if(android)

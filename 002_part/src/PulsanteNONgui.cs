@@ -34,7 +34,7 @@ if(Application.platform == RuntimePlatform.Android){android = true;}
 
 
 
-if(key){
+if(key && GameObject.Find("111_Controller")){
 // numLivello holds the scene index, so skipping targets the next build index.
 controller = (Controller)GameObject.Find("111_Controller").GetComponent(typeof(Controller));
 numLivello = Application.loadedLevel;
