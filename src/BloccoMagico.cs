@@ -14,7 +14,7 @@ public class BloccoMagico : MonoBehaviour {
 		// Disappearing blocks never collide.
 		if(scompari)gameObject.collider.enabled=false;
 		
-	} //1
+	}
 	public virtual void Update () {
 		distanza=Mathf.Abs(transform.position.x-razzo.transform.position.x);
 		
@@ -38,5 +38,5 @@ public class BloccoMagico : MonoBehaviour {
 		}
 		
 		
-	} //2
-} //3
+	}
+}

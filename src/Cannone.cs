@@ -18,7 +18,7 @@ public class Cannone : MonoBehaviour {
 		// A zero timer in the inspector makes the first shot wait a full ricarica.
 		if(timer==0)
 			timer=ricarica;
-	} //1
+	}
 	public virtual void Update () {
 		
 		timer -= Time.deltaTime;
@@ -31,7 +31,7 @@ public class Cannone : MonoBehaviour {
 		// Aims three units ahead of the rocket, at the cannon's own depth.
 		l=new Vector3(razzo.gameObject.transform.position.x+3, razzo.gameObject.transform.position.y, transform.position.z);
 		transform.LookAt(l);		
-	} //2
+	}
 	
 	public virtual IEnumerator Spara() {
 		fermo=true;
@@ -47,5 +47,5 @@ public class Cannone : MonoBehaviour {
 		yield return new WaitForSeconds(0.25f);
 		fermo=false;
 		
-	} //3
-} //4
+	}
+}

@@ -91,7 +91,7 @@ public class ControllerLivello : MonoBehaviour {
 		player=(Razzo)GameObject.Find("Razzo").GetComponent(typeof(Razzo));
 		
 		
-	} //1
+	}
 	/// <summary>
 	/// Three-step countdown. Each number drops toward y -14 over 1.5 s but is hidden after 0.7 s.
 	/// The rocket stays held until all three are gone, about 2.1 s.
@@ -150,7 +150,7 @@ public class ControllerLivello : MonoBehaviour {
 		player.fermo=false;	
 		
 		
-	} //2
+	}
 	public virtual void Update () {
 		if(!infinity)
 			if(!player.fermo)
@@ -171,7 +171,7 @@ public class ControllerLivello : MonoBehaviour {
 				Color c=overlay.renderer.material.color;
 				c.a=i;
 				overlay.renderer.material.color=c;
-			}	//1
+			}
 		
 		
 		// Runs once only: flag blocks it after the overlay passes full alpha.
@@ -204,9 +204,9 @@ public class ControllerLivello : MonoBehaviour {
 			controller.Salva();
 		
 		flag=true;
-		}//4
+		}
 		
-	} //3
+	}
 	
 	/// <summary>
 	/// Once set, repeated calls change nothing.
@@ -215,11 +215,11 @@ public class ControllerLivello : MonoBehaviour {
 		if(!perso)
 		perso=true;
 		
-	} //4
+	}
 	public virtual void Vinto() {
 		if(!vinto)
 		vinto=true;
-	} //5
+	}
 	
 	public virtual void MenuInfinity() {
 		
@@ -233,7 +233,7 @@ public class ControllerLivello : MonoBehaviour {
 		iTween.MoveTo(esci, esciPos.position, 0.8f);
 		iTween.MoveTo(youLose, scrittaPos.position, 0.8f);
 		
-	} //6
+	}
 	public virtual void MenuPerso() {
 		iTween.MoveTo(ripeti, ripetiPos.position, 0.8f);
 		iTween.MoveTo(esci, esciPos.position, 0.8f);
@@ -242,7 +242,7 @@ public class ControllerLivello : MonoBehaviour {
 		if(controller)if(!controller.livelliNormale[livello])
 		iTween.MoveTo(pulsanteChiave, nextPos.position, 0.8f);
 		
-	} //7
+	}
 	/// <summary>
 	/// Items slide in 0.3 s apart. The star and time badges appear only if the controller already
 	/// holds them for this level, which Stella2 records.
@@ -262,7 +262,7 @@ public class ControllerLivello : MonoBehaviour {
 			yield return new WaitForSeconds(0.3f);
 			iTween.MoveTo(cronoTexture, cronoPos.position, 0.8f);
 		}
-	} //8
+	}
 	
 	public virtual void Attiva() {
 		if(!infinity)
@@ -280,7 +280,7 @@ public class ControllerLivello : MonoBehaviour {
 		// Next stays hidden in the scenes named 30 and 60.
 		if(Application.loadedLevelName!="30" && Application.loadedLevelName!="60")
 		next.SetActive(true);
-	} //9
+	}
 	public virtual void Disattiva() {
 		if(!infinity)
 		pulsanteChiave.SetActive(false);
@@ -296,7 +296,7 @@ public class ControllerLivello : MonoBehaviour {
 		youLose.SetActive(false);
 		next.SetActive(false);
 		
-	} //10
+	}
 	
 	public virtual void Stella() {
 		
@@ -307,7 +307,7 @@ public class ControllerLivello : MonoBehaviour {
 		stellaFX.transform.position=stella.transform.position;
 		stellaFX.SetActive(true);
 		
-	} //11
+	}
 	
 	/// <summary>
 	/// Adds one life and reuses the star effect, then hides the effect after 2 s.
@@ -327,7 +327,7 @@ public class ControllerLivello : MonoBehaviour {
 		
 		stellaFX.SetActive(false);	
 		
-	} //12
+	}
 	
 	public virtual void Stella2() {
 		
@@ -338,21 +338,21 @@ public class ControllerLivello : MonoBehaviour {
 		if(controller)if(player.gameObject.transform.position.x >= puntatore.transform.position.x)
 			controller.livelliTempo[livello]=true;
 		
-	} //13
+	}
 	
 	public virtual void Fanfara() {
 		
 		audio.clip=suoni[2];
 		audio.Play();
 		
-	} //14
+	}
 	
 	public virtual void PersoSound() {
 		
 		audio.clip=suoni[4];
 		audio.Play();
 		
-	} //15
+	}
 	
 	/// <summary>
 	/// Toggles between paused (time and sound stopped) and running; the buttons that leave a scene
@@ -376,7 +376,7 @@ public class ControllerLivello : MonoBehaviour {
 		audio.clip=suono;
 		audio.Play();
 		
-	} //16
+	}
 	
 	/// <summary>
 	/// Keeps the top five scores, highest first. A score must beat an entry strictly to get in, so
@@ -421,5 +421,5 @@ public class ControllerLivello : MonoBehaviour {
 		controller.Salva();
 		
 		
-	} //17
-} //18
+	}
+}

@@ -48,7 +48,7 @@ public class CreaStelle : MonoBehaviour {
 				else
 					cronoG[i-1].SetActive(true);
 			}
-		}//1
+		}
 		if(Application.loadedLevelName=="MenuCarnival"){
 			for(i=1;i<=30;i++){
 				if(controller.livelliNormale[i-1+30])
@@ -74,7 +74,7 @@ public class CreaStelle : MonoBehaviour {
 				else
 					cronoG[i-1].SetActive(true);
 			}
-		}//2
+		}
 		if(Application.loadedLevelName=="MenuSpace"){
 			for(i=1;i<=30;i++){
 				if(controller.livelliNormale[i-1+60])
@@ -100,6 +100,6 @@ public class CreaStelle : MonoBehaviour {
 				else
 					cronoG[i-1].SetActive(true);
 			}
-		}//3
-	} //3
-} //4
+		}
+	}
+}

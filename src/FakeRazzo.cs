@@ -6,7 +6,7 @@ public class FakeRazzo : MonoBehaviour {
 	public float velocita;
 	public virtual void Start () {
 		
-	} //1
+	}
 	public virtual void Update () {
 		transform.Translate(new Vector3(1*velocita*Time.deltaTime,0,0));
 		// Outside y ±2 it turns back toward the middle by editing the rotation's raw z component.
@@ -29,5 +29,5 @@ public class FakeRazzo : MonoBehaviour {
 			Vector3 p=transform.position;
 			p.x=i;
 			transform.position=p;}
-	} //2
-} //3
+	}
+}

@@ -82,7 +82,7 @@ public class GUITextureCustom : MonoBehaviour {
 			controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));}
 		
 		
-	} //1
+	}
 	public virtual void Update () {
 		bool z=true;
 		// Nothing else runs until delayCascata has counted down to zero.
@@ -181,5 +181,5 @@ public class GUITextureCustom : MonoBehaviour {
 	else
 		delayCascata-=Time.deltaTime;
 		
-	} //2
-} //3
+	}
+}

@@ -14,5 +14,5 @@ public class LanguageText : MonoBehaviour {
 			if(resize!=0)((TextMesh)gameObject.GetComponent(typeof(TextMesh))).fontSize=resize;
 		}else
 			((TextMesh)gameObject.GetComponent(typeof(TextMesh))).text=inglese;
-	} //1
-} //3
+	}
+}

@@ -16,5 +16,5 @@ public class Shop : MonoBehaviour {
 		if(prodotto=="Cuori")
 			controller.RicaricaCuori();
 		controller.Salva();
-	} //1
-} //2
+	}
+}

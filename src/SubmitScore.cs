@@ -9,5 +9,5 @@ public class SubmitScore : MonoBehaviour {
 	public virtual void Submit() {
 		Controller controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));
 		((dreamloLeaderBoard) GetComponent(typeof(dreamloLeaderBoard))).AddScore(controller.nome, controller.lastScore);
-	} //1
-} //2
+	}
+}
