@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class Controller : MonoBehaviour
@@ -119,7 +116,7 @@ public class Controller : MonoBehaviour
 		prima = false;
 		// Volume is set to 0 first because FadeIn only ramps up when it starts from exactly 0.
 		audio.volume = 0;
-		StartCoroutine_Auto(FadeIn(0.07f));
+		StartCoroutine(FadeIn(0.07f));
 		if (string.IsNullOrEmpty(nome)) Application.LoadLevel("MettiNome");
 		else Application.LoadLevel("Menu");
 		if (muto) AudioListener.volume = 0; else AudioListener.volume = 1;
@@ -182,10 +179,10 @@ public class Controller : MonoBehaviour
 		differenza = oraRefill.Subtract(DateTime.Now);
 		// Each value goes to two TextMesh entries so two text layers stay in step. Minutes and
 		// Seconds are the parts of the span, not its totals: 90 seconds left shows 1 and 30.
-		scritteTimer[0].text = RuntimeServices.op_Addition(string.Empty, differenza.Minutes);
-		scritteTimer[1].text = RuntimeServices.op_Addition(string.Empty, differenza.Minutes);
-		scritteTimer[2].text = RuntimeServices.op_Addition(string.Empty, differenza.Seconds);
-		scritteTimer[3].text = RuntimeServices.op_Addition(string.Empty, differenza.Seconds);
+		scritteTimer[0].text = differenza.Minutes.ToString();
+		scritteTimer[1].text = differenza.Minutes.ToString();
+		scritteTimer[2].text = differenza.Seconds.ToString();
+		scritteTimer[3].text = differenza.Seconds.ToString();
 	}
 
 	public void PrendiOra()
@@ -218,12 +215,12 @@ public class Controller : MonoBehaviour
 
 	public void Statistiche()
 	{
-		((TextMesh)GameObject.Find("ContaTraguardi").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, traguardi);
-		((TextMesh)GameObject.Find("ContaTraguardi1").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, traguardi);
-		((TextMesh)GameObject.Find("ContaStelle").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, stelle);
-		((TextMesh)GameObject.Find("ContaStelle1").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, stelle);
-		((TextMesh)GameObject.Find("ContaCrono").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, cronometri);
-		((TextMesh)GameObject.Find("ContaCrono1").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(string.Empty, cronometri);
+		((TextMesh)GameObject.Find("ContaTraguardi").GetComponent(typeof(TextMesh))).text = traguardi.ToString();
+		((TextMesh)GameObject.Find("ContaTraguardi1").GetComponent(typeof(TextMesh))).text = traguardi.ToString();
+		((TextMesh)GameObject.Find("ContaStelle").GetComponent(typeof(TextMesh))).text = stelle.ToString();
+		((TextMesh)GameObject.Find("ContaStelle1").GetComponent(typeof(TextMesh))).text = stelle.ToString();
+		((TextMesh)GameObject.Find("ContaCrono").GetComponent(typeof(TextMesh))).text = cronometri.ToString();
+		((TextMesh)GameObject.Find("ContaCrono1").GetComponent(typeof(TextMesh))).text = cronometri.ToString();
 	}
 
 	public void NascondiTimer()
@@ -266,9 +263,9 @@ public class Controller : MonoBehaviour
 		audio.PlayOneShot(musiche[5]);
 		// The name is capped at 20 characters. "del" is a control token that deletes the last
 		// character and is never appended.
-		if (nome.Length < 20 && lettera != "del") nome = RuntimeServices.op_Addition(nome, lettera);
-		if (lettera == "del" && Extensions.get_length(nome) > 0)
-			nome = nome.Remove(Extensions.get_length(nome) - 1);
+		if (nome.Length < 20 && lettera != "del") nome += lettera;
+		if (lettera == "del" && nome.Length > 0)
+			nome = nome.Remove(nome.Length - 1);
 		scritteNome[0].text = nome;
 		scritteNome[1].text = nome;
 		// The OK button's grey overlay stays visible while the name is empty, which blocks
@@ -305,8 +302,8 @@ public class Controller : MonoBehaviour
 
 	public void SetVite()
 	{
-		scritteVite[0].text = RuntimeServices.op_Addition(vite, "/30");
-		scritteVite[1].text = RuntimeServices.op_Addition(vite, "/30");
+		scritteVite[0].text = vite + "/30";
+		scritteVite[1].text = vite + "/30";
 	}
 
 	public void Muto()
@@ -386,7 +383,7 @@ public class Controller : MonoBehaviour
 		audio.volume = 0;
 		audio.clip = musiche[brano];
 		audio.Play();
-		StartCoroutine_Auto(FadeIn(0.07f));
+		StartCoroutine(FadeIn(0.07f));
 	}
 
 	public void SetMusicaMenu(int brano)
@@ -540,16 +537,16 @@ public class Controller : MonoBehaviour
 		puntini[2] = (TextMesh)GameObject.Find("Puntini3").GetComponent(typeof(TextMesh));
 		puntini[3] = (TextMesh)GameObject.Find("Puntini4").GetComponent(typeof(TextMesh));
 		puntini[4] = (TextMesh)GameObject.Find("Puntini5").GetComponent(typeof(TextMesh));
-		punti[0].text = RuntimeServices.op_Addition(string.Empty, bestScores[0]);
-		puntini[0].text = RuntimeServices.op_Addition(string.Empty, bestScores[0]);
-		punti[1].text = RuntimeServices.op_Addition(string.Empty, bestScores[1]);
-		puntini[1].text = RuntimeServices.op_Addition(string.Empty, bestScores[1]);
-		punti[2].text = RuntimeServices.op_Addition(string.Empty, bestScores[2]);
-		puntini[2].text = RuntimeServices.op_Addition(string.Empty, bestScores[2]);
-		punti[3].text = RuntimeServices.op_Addition(string.Empty, bestScores[3]);
-		puntini[3].text = RuntimeServices.op_Addition(string.Empty, bestScores[3]);
-		punti[4].text = RuntimeServices.op_Addition(string.Empty, bestScores[4]);
-		puntini[4].text = RuntimeServices.op_Addition(string.Empty, bestScores[4]);
+		punti[0].text = bestScores[0].ToString();
+		puntini[0].text = bestScores[0].ToString();
+		punti[1].text = bestScores[1].ToString();
+		puntini[1].text = bestScores[1].ToString();
+		punti[2].text = bestScores[2].ToString();
+		puntini[2].text = bestScores[2].ToString();
+		punti[3].text = bestScores[3].ToString();
+		puntini[3].text = bestScores[3].ToString();
+		punti[4].text = bestScores[4].ToString();
+		puntini[4].text = bestScores[4].ToString();
 	}
 
 	/// <summary>
@@ -576,8 +573,8 @@ public class Controller : MonoBehaviour
 	{
 		scritteMorti[0] = (TextMesh)GameObject.Find("ScrittaMorti1").GetComponent(typeof(TextMesh));
 		scritteMorti[1] = (TextMesh)GameObject.Find("ScrittaMorti2").GetComponent(typeof(TextMesh));
-		scritteMorti[0].text = RuntimeServices.op_Addition(string.Empty, morti);
-		scritteMorti[1].text = RuntimeServices.op_Addition(string.Empty, morti);
+		scritteMorti[0].text = morti.ToString();
+		scritteMorti[1].text = morti.ToString();
 	}
 
 	public void TrovaNome()
