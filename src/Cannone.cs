@@ -13,7 +13,7 @@ public class Cannone : MonoBehaviour {
 	public Razzo razzo;
 	public virtual void Start () {
 		
-		razzo=(Razzo) GameObject.Find("Razzo").GetComponent(typeof(Razzo));
+		razzo=GameObject.Find("Razzo").GetComponent<Razzo>();
 		
 		// A zero timer in the inspector makes the first shot wait a full ricarica.
 		if(timer==0)

@@ -215,12 +215,12 @@ public class Controller : MonoBehaviour
 
 	public void Statistiche()
 	{
-		((TextMesh)GameObject.Find("ContaTraguardi").GetComponent(typeof(TextMesh))).text = traguardi.ToString();
-		((TextMesh)GameObject.Find("ContaTraguardi1").GetComponent(typeof(TextMesh))).text = traguardi.ToString();
-		((TextMesh)GameObject.Find("ContaStelle").GetComponent(typeof(TextMesh))).text = stelle.ToString();
-		((TextMesh)GameObject.Find("ContaStelle1").GetComponent(typeof(TextMesh))).text = stelle.ToString();
-		((TextMesh)GameObject.Find("ContaCrono").GetComponent(typeof(TextMesh))).text = cronometri.ToString();
-		((TextMesh)GameObject.Find("ContaCrono1").GetComponent(typeof(TextMesh))).text = cronometri.ToString();
+		GameObject.Find("ContaTraguardi").GetComponent<TextMesh>().text = traguardi.ToString();
+		GameObject.Find("ContaTraguardi1").GetComponent<TextMesh>().text = traguardi.ToString();
+		GameObject.Find("ContaStelle").GetComponent<TextMesh>().text = stelle.ToString();
+		GameObject.Find("ContaStelle1").GetComponent<TextMesh>().text = stelle.ToString();
+		GameObject.Find("ContaCrono").GetComponent<TextMesh>().text = cronometri.ToString();
+		GameObject.Find("ContaCrono1").GetComponent<TextMesh>().text = cronometri.ToString();
 	}
 
 	public void NascondiTimer()
@@ -527,16 +527,16 @@ public class Controller : MonoBehaviour
 
 	public void PrendiPunti()
 	{
-		punti[0] = (TextMesh)GameObject.Find("Punti1").GetComponent(typeof(TextMesh));
-		punti[1] = (TextMesh)GameObject.Find("Punti2").GetComponent(typeof(TextMesh));
-		punti[2] = (TextMesh)GameObject.Find("Punti3").GetComponent(typeof(TextMesh));
-		punti[3] = (TextMesh)GameObject.Find("Punti4").GetComponent(typeof(TextMesh));
-		punti[4] = (TextMesh)GameObject.Find("Punti5").GetComponent(typeof(TextMesh));
-		puntini[0] = (TextMesh)GameObject.Find("Puntini1").GetComponent(typeof(TextMesh));
-		puntini[1] = (TextMesh)GameObject.Find("Puntini2").GetComponent(typeof(TextMesh));
-		puntini[2] = (TextMesh)GameObject.Find("Puntini3").GetComponent(typeof(TextMesh));
-		puntini[3] = (TextMesh)GameObject.Find("Puntini4").GetComponent(typeof(TextMesh));
-		puntini[4] = (TextMesh)GameObject.Find("Puntini5").GetComponent(typeof(TextMesh));
+		punti[0] = GameObject.Find("Punti1").GetComponent<TextMesh>();
+		punti[1] = GameObject.Find("Punti2").GetComponent<TextMesh>();
+		punti[2] = GameObject.Find("Punti3").GetComponent<TextMesh>();
+		punti[3] = GameObject.Find("Punti4").GetComponent<TextMesh>();
+		punti[4] = GameObject.Find("Punti5").GetComponent<TextMesh>();
+		puntini[0] = GameObject.Find("Puntini1").GetComponent<TextMesh>();
+		puntini[1] = GameObject.Find("Puntini2").GetComponent<TextMesh>();
+		puntini[2] = GameObject.Find("Puntini3").GetComponent<TextMesh>();
+		puntini[3] = GameObject.Find("Puntini4").GetComponent<TextMesh>();
+		puntini[4] = GameObject.Find("Puntini5").GetComponent<TextMesh>();
 		punti[0].text = bestScores[0].ToString();
 		puntini[0].text = bestScores[0].ToString();
 		punti[1].text = bestScores[1].ToString();
@@ -571,16 +571,16 @@ public class Controller : MonoBehaviour
 
 	public void PrendiMorti()
 	{
-		scritteMorti[0] = (TextMesh)GameObject.Find("ScrittaMorti1").GetComponent(typeof(TextMesh));
-		scritteMorti[1] = (TextMesh)GameObject.Find("ScrittaMorti2").GetComponent(typeof(TextMesh));
+		scritteMorti[0] = GameObject.Find("ScrittaMorti1").GetComponent<TextMesh>();
+		scritteMorti[1] = GameObject.Find("ScrittaMorti2").GetComponent<TextMesh>();
 		scritteMorti[0].text = morti.ToString();
 		scritteMorti[1].text = morti.ToString();
 	}
 
 	public void TrovaNome()
 	{
-		scritteNome[0] = (TextMesh)GameObject.Find("Nome1").GetComponent(typeof(TextMesh));
-		scritteNome[1] = (TextMesh)GameObject.Find("Nome2").GetComponent(typeof(TextMesh));
+		scritteNome[0] = GameObject.Find("Nome1").GetComponent<TextMesh>();
+		scritteNome[1] = GameObject.Find("Nome2").GetComponent<TextMesh>();
 		scritteNome[0].text = nome;
 		scritteNome[1].text = nome;
 	}

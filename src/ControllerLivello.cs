@@ -70,7 +70,7 @@ public class ControllerLivello : MonoBehaviour {
 		
 		if(GameObject.Find(controllerPrefab.name) != null)
 			
-			controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));
+			controller=GameObject.Find("111_Controller").GetComponent<Controller>();
 		
 		// On Android, having no lives left sends the player to the Sorry scene.
 		if(controller && controller.vite==0 && Application.platform==RuntimePlatform.Android)
@@ -88,7 +88,7 @@ public class ControllerLivello : MonoBehaviour {
 		i=0;
 		c.a=i;
 		overlay.renderer.material.color=c;
-		player=(Razzo)GameObject.Find("Razzo").GetComponent(typeof(Razzo));
+		player=GameObject.Find("Razzo").GetComponent<Razzo>();
 		
 		
 	}

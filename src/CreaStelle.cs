@@ -18,7 +18,7 @@ public class CreaStelle : MonoBehaviour {
 	/// </summary>
 	public virtual void Start () {
 		int i;		
-		controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));
+		controller=GameObject.Find("111_Controller").GetComponent<Controller>();
 		if(Application.loadedLevelName=="MenuCloud"){
 			for(i=1;i<=30;i++){
 				// A level's grey cover lifts once the entry before it is finished, so level i

@@ -66,10 +66,10 @@ public class GUITextureCustom : MonoBehaviour {
 			if(tipoPulsante=="FrecciaDx" || tipoPulsante=="FrecciaSx" || tipoPulsante=="FrecciaSu")
 				gameObject.SetActive(false);
 		if(tipoPulsante=="Pausa")
-			controllerLivello=(ControllerLivello) GameObject.Find("111_ControllerLivello").GetComponent(typeof(ControllerLivello));
+			controllerLivello=GameObject.Find("111_ControllerLivello").GetComponent<ControllerLivello>();
 		
 		if(tipoPulsante=="Muto"){
-			controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));
+			controller=GameObject.Find("111_Controller").GetComponent<Controller>();
 			// The icon shows the opposite state: MutoNon while muted.
 			if(controller.muto==z)
 				gui.texture=(Texture)Resources.Load("MutoNon");
@@ -79,7 +79,7 @@ public class GUITextureCustom : MonoBehaviour {
 		if(tipoPulsante=="Controlli"){
 			if(!android)
 				gameObject.SetActive(false);
-			controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));}
+			controller=GameObject.Find("111_Controller").GetComponent<Controller>();}
 		
 		
 	}
@@ -107,9 +107,9 @@ public class GUITextureCustom : MonoBehaviour {
 		// Hidden while the camera is at x 24 or beyond.
 		if(scomparsa)
 			if(Camera.main.transform.position.x>=24)
-				((GUITexture) gameObject.GetComponent(typeof(GUITexture))).enabled=false;
+				gameObject.GetComponent<GUITexture>().enabled=false;
 			else
-				((GUITexture) gameObject.GetComponent(typeof(GUITexture))).enabled=true;	
+				gameObject.GetComponent<GUITexture>().enabled=true;	
 		
 		
 		// Bounces x between moventeSX and moventeDX and moves the inset with it.

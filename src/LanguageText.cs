@@ -10,9 +10,9 @@ public class LanguageText : MonoBehaviour {
 		// Only an exact "Italian" system language picks italiano, where resize 0 keeps the font
 		// size. Every other language gets inglese.
 		if(Application.systemLanguage.ToString()=="Italian"){
-			((TextMesh)gameObject.GetComponent(typeof(TextMesh))).text=italiano;
-			if(resize!=0)((TextMesh)gameObject.GetComponent(typeof(TextMesh))).fontSize=resize;
+			gameObject.GetComponent<TextMesh>().text=italiano;
+			if(resize!=0)gameObject.GetComponent<TextMesh>().fontSize=resize;
 		}else
-			((TextMesh)gameObject.GetComponent(typeof(TextMesh))).text=inglese;
+			gameObject.GetComponent<TextMesh>().text=inglese;
 	}
 }

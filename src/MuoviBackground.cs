@@ -11,7 +11,7 @@ private float posIniziale;
 // Use this for initialization
 public virtual void  Start (){
 
-cameraa = (Transform)Camera.main.GetComponent(typeof(Transform));
+cameraa = Camera.main.transform;
 posIniziale = transform.position.x;
 
 }

@@ -18,7 +18,7 @@ public Razzo player;
 // Use this for initialization
 public virtual void  Start (){
 posIniziale = transform.position;
-player = (Razzo)GameObject.Find("Razzo").GetComponent(typeof(Razzo));
+player = GameObject.Find("Razzo").GetComponent<Razzo>();
 }
 
 // Update is called once per frame

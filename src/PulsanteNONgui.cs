@@ -36,7 +36,7 @@ if(Application.platform == RuntimePlatform.Android){android = true;}
 
 if(key && GameObject.Find("111_Controller")){
 // numLivello holds the scene index, so skipping targets the next build index.
-controller = (Controller)GameObject.Find("111_Controller").GetComponent(typeof(Controller));
+controller = GameObject.Find("111_Controller").GetComponent<Controller>();
 numLivello = Application.loadedLevel;
 
 if(controller.chiavi > 0){
@@ -51,7 +51,7 @@ scritte[1].text = "BUY KEY";
 }
 
 if(skipper || tornaIndietro){
-controller = (Controller)GameObject.Find("111_Controller").GetComponent(typeof(Controller));
+controller = GameObject.Find("111_Controller").GetComponent<Controller>();
 
 
 }
@@ -59,7 +59,7 @@ controller = (Controller)GameObject.Find("111_Controller").GetComponent(typeof(C
 // Shop buttons show the overlay when the item is already owned or at the limit: a key held, or 30
 // lives.
 if(string.IsNullOrEmpty(prodotto) == false){
-controller = (Controller)GameObject.Find("111_Controller").GetComponent(typeof(Controller));
+controller = GameObject.Find("111_Controller").GetComponent<Controller>();
 
 
 switch(prodotto){

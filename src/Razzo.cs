@@ -20,7 +20,7 @@ public ControllerLivello controllerLivello;
 public virtual void  Start (){
 if(Application.platform == RuntimePlatform.Android){android = true;}
 
-controllerLivello = (ControllerLivello)GameObject.Find("111_ControllerLivello").GetComponent(typeof(ControllerLivello));
+controllerLivello = GameObject.Find("111_ControllerLivello").GetComponent<ControllerLivello>();
 
 }
 

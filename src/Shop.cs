@@ -10,7 +10,7 @@ public class Shop : MonoBehaviour {
 	public virtual void CompraOggetti(string prodotto) {
 		if(!Store.Buy(prodotto))
 			return;
-		Controller controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));
+		Controller controller=GameObject.Find("111_Controller").GetComponent<Controller>();
 		if(prodotto=="Chiave")
 			controller.CompraChiave();
 		if(prodotto=="Cuori")

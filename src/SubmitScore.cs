@@ -7,7 +7,7 @@ public class SubmitScore : MonoBehaviour {
 	/// Sends the player's name and last infinity score to the leaderboard on this object.
 	/// </summary>
 	public virtual void Submit() {
-		Controller controller=(Controller) GameObject.Find("111_Controller").GetComponent(typeof(Controller));
-		((dreamloLeaderBoard) GetComponent(typeof(dreamloLeaderBoard))).AddScore(controller.nome, controller.lastScore);
+		Controller controller=GameObject.Find("111_Controller").GetComponent<Controller>();
+		GetComponent<dreamloLeaderBoard>().AddScore(controller.nome, controller.lastScore);
 	}
 }
