@@ -23,17 +23,13 @@ public class BloccoMagico : MonoBehaviour {
 		// Alpha follows the horizontal distance to the rocket, so ratio must be non-zero. With
 		// ratio 10 and distance 4, appari gives 0.6 and scompari gives 0.4.
 		if(appari){
-			float i;
-			i=1-distanza/ratio;
 			c=gameObject.renderer.material.color;
-			c.a=i;
+			c.a=1-distanza/ratio;
 			gameObject.renderer.material.color=c;
 		}		
 		if(scompari){
-			float i;
-			i=distanza/ratio;
 			c=gameObject.renderer.material.color;
-			c.a=i;
+			c.a=distanza/ratio;
 			gameObject.renderer.material.color=c;
 		}
 		

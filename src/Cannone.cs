@@ -27,10 +27,8 @@ public class Cannone : MonoBehaviour {
 			StartCoroutine(Spara());
 		}
 		
-		Vector3 l;
 		// Aims three units ahead of the rocket, at the cannon's own depth.
-		l=new Vector3(razzo.gameObject.transform.position.x+3, razzo.gameObject.transform.position.y, transform.position.z);
-		transform.LookAt(l);		
+		transform.LookAt(new Vector3(razzo.gameObject.transform.position.x+3, razzo.gameObject.transform.position.y, transform.position.z));		
 	}
 	
 	public virtual IEnumerator Spara() {

@@ -83,10 +83,8 @@ public class ControllerLivello : MonoBehaviour {
 		traguardoFine=GameObject.Find("TraguardoFine");
 		}
 		
-		float i;
 		Color c=overlay.renderer.material.color;
-		i=0;
-		c.a=i;
+		c.a=0;
 		overlay.renderer.material.color=c;
 		player=GameObject.Find("Razzo").GetComponent<Razzo>();
 		
@@ -166,10 +164,8 @@ public class ControllerLivello : MonoBehaviour {
 		if(vinto || perso)
 			if(!(overlay.renderer.material.color.a>1)){
 				overlay.SetActive(true);
-				float i;
-				i=overlay.renderer.material.color.a + Time.deltaTime*2;
 				Color c=overlay.renderer.material.color;
-				c.a=i;
+				c.a+=Time.deltaTime*2;
 				overlay.renderer.material.color=c;
 			}
 		

@@ -36,27 +36,12 @@ public class GUITextureCustom : MonoBehaviour {
 	/// screen. With x 0.5 and width 0.2 on a 1000-pixel screen, the inset has x 400 and width 200.
 	/// </summary>
 	public virtual void Start () {
-		bool z=true;
-		float i;
-		i=x*Screen.width-width*Screen.width/2;
 		Rect r=gui.pixelInset;
-		r.x=i;
+		r.x=x*Screen.width-width*Screen.width/2;
+		r.y=y*Screen.height-height*Screen.height/2;
+		r.width=width*Screen.width;
+		r.height=height*Screen.height;
 		gui.pixelInset=r;
-		float j;
-		j=y*Screen.height-height*Screen.height/2;
-		Rect s=gui.pixelInset;
-		s.y=j;
-		gui.pixelInset=s;
-		float k;
-		k=width*Screen.width;
-		Rect t=gui.pixelInset;
-		t.width=k;
-		gui.pixelInset=t;
-		float l;
-		l=height*Screen.height;
-		Rect u=gui.pixelInset;
-		u.height=l;
-		gui.pixelInset=u;
 
 		if(Application.platform==RuntimePlatform.Android)
 			android=true;
@@ -71,7 +56,7 @@ public class GUITextureCustom : MonoBehaviour {
 		if(tipoPulsante=="Muto"){
 			controller=GameObject.Find("111_Controller").GetComponent<Controller>();
 			// The icon shows the opposite state: MutoNon while muted.
-			if(controller.muto==z)
+			if(controller.muto)
 				gui.texture=(Texture)Resources.Load("MutoNon");
 			else
 				gui.texture=(Texture)Resources.Load("Muto");}
@@ -84,19 +69,14 @@ public class GUITextureCustom : MonoBehaviour {
 		
 	}
 	public virtual void Update () {
-		bool z=true;
 		// Nothing else runs until delayCascata has counted down to zero.
 		if(delayCascata<=0){
-		int i=1;
-		Touch touch;
 		// Cascading buttons slide right to maxCascata and ignore input until they arrive.
 		if(cascata){
 			if(transform.position.x<maxCascata){
-				float j;
-				j=transform.position.x+velCascata*Time.deltaTime;
-				Vector3 k=transform.position;
-				k.x=j;
-				transform.position=k;
+				Vector3 p=transform.position;
+				p.x+=velCascata*Time.deltaTime;
+				transform.position=p;
 				attivo=false;}
 		}
 		
@@ -128,8 +108,8 @@ public class GUITextureCustom : MonoBehaviour {
 		}
 	
 		if(android)
-			for(i=0;i<Input.touchCount;i++){
-				touch=Input.GetTouch(i);
+			for(int i=0;i<Input.touchCount;i++){
+				Touch touch=Input.GetTouch(i);
 				// A touch acts only when it is released inside an active button.
 				if(Input.touchCount>0 && attivo && gui.HitTest(touch.position) && touch.phase==TouchPhase.Ended){
 					switch(tipoPulsante){
@@ -137,15 +117,15 @@ public class GUITextureCustom : MonoBehaviour {
 						Application.LoadLevel(livello);
 						break;
 					case "Muto":
-						if(controller.muto==z){
+						if(controller.muto){
 							controller.muto=false;
-							(GameObject.Find("111_Controller")).SendMessage("Muto");
-							(GameObject.Find("111_Controller")).SendMessage("Salva");
+							GameObject.Find("111_Controller").SendMessage("Muto");
+							GameObject.Find("111_Controller").SendMessage("Salva");
 							gui.texture=(Texture)Resources.Load("Muto");}
 						else{
 							controller.muto=true;
-							(GameObject.Find("111_Controller")).SendMessage("Muto");
-							(GameObject.Find("111_Controller")).SendMessage("Salva");
+							GameObject.Find("111_Controller").SendMessage("Muto");
+							GameObject.Find("111_Controller").SendMessage("Salva");
 							gui.texture=(Texture)Resources.Load("MutoNon");}
 						break;
 					case "Esci":
@@ -163,13 +143,13 @@ public class GUITextureCustom : MonoBehaviour {
 				Application.LoadLevel(livello);
 				break;
 			case "Muto":
-				if(controller.muto==z){
-					(GameObject.Find("111_Controller")).SendMessage("Muto");
-					(GameObject.Find("111_Controller")).SendMessage("Salva");
+				if(controller.muto){
+					GameObject.Find("111_Controller").SendMessage("Muto");
+					GameObject.Find("111_Controller").SendMessage("Salva");
 					gui.texture=(Texture)Resources.Load("Muto");}
 				else{
-					(GameObject.Find("111_Controller")).SendMessage("Muto");
-					(GameObject.Find("111_Controller")).SendMessage("Salva");
+					GameObject.Find("111_Controller").SendMessage("Muto");
+					GameObject.Find("111_Controller").SendMessage("Salva");
 					gui.texture=(Texture)Resources.Load("MutoNon");}
 				break;
 			case "Esci":

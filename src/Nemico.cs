@@ -28,9 +28,9 @@ distanza = Mathf.Abs((player.transform.position - transform.position).x);
 
 if(player.fermo == false && player.gameObject.activeSelf == true){
 transform.Translate(new Vector3(0,0,1*velocita * Time.deltaTime));
-Vector3 target = (player.gameObject.transform.position);
+Vector3 target = player.gameObject.transform.position;
 // Flattens the target's depth so LookRotation turns only toward the rocket's x and y.
-target.z = (transform.position.z);
+target.z = transform.position.z;
 	if(distanza >= 15){}
 	else{
 	Quaternion rotation = Quaternion.LookRotation(target-transform.position);
