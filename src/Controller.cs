@@ -79,7 +79,7 @@ public class Controller : MonoBehaviour
 
 	public GameObject timer;
 
-	private string prova;
+	private string testoOraRefill;
 
 	private TimeSpan differenza;
 
@@ -189,10 +189,10 @@ public class Controller : MonoBehaviour
 	{
 		// The deadline uses local clock time, so changing the device clock moves the refill.
 		oraRefill = DateTime.Now.AddMinutes(30);
-		// prova holds the text form that Salva writes to prefs. Carica parses it back with
+		// testoOraRefill holds the text form that Salva writes to prefs. Carica parses it back with
 		// DateTime.TryParse.
-		prova = oraRefill.ToString();
-		Debug.Log(prova);
+		testoOraRefill = oraRefill.ToString();
+		Debug.Log(testoOraRefill);
 		Debug.Log(oraRefill);
 		ricarica = true;
 	}
@@ -436,7 +436,7 @@ public class Controller : MonoBehaviour
 		// Totals are recounted before saving even though they are not stored here.
 		if (livelliNormale.Length > 0) Conta();
 		PlayerPrefsX.SetBool("Ricarica", ricarica);
-		PlayerPrefs.SetString("OraRefill", prova);
+		PlayerPrefs.SetString("OraRefill", testoOraRefill);
 		PlayerPrefs.SetInt("Vite", vite);
 		PlayerPrefs.SetInt("Chiavi", chiavi);
 		PlayerPrefs.SetString("Nome", nome);
@@ -462,10 +462,10 @@ public class Controller : MonoBehaviour
 		morti = PlayerPrefs.GetInt("Morti");
 		nome = PlayerPrefs.GetString("Nome");
 		ricarica = PlayerPrefsX.GetBool("Ricarica");
-		prova = PlayerPrefs.GetString("OraRefill");
+		testoOraRefill = PlayerPrefs.GetString("OraRefill");
 		// A missing or unparsable "OraRefill" leaves oraRefill at DateTime.MinValue, so a pending
 		// refill is treated as already due.
-		DateTime.TryParse(prova, out oraRefill);
+		DateTime.TryParse(testoOraRefill, out oraRefill);
 		// These arrays replace the 91-entry ones made in Start, so their length comes from
 		// whatever was saved last.
 		livelliNormale = PlayerPrefsX.GetBoolArray("LivelliNormale");
